@@ -166,6 +166,24 @@ namespace Project1047.Tests
             Assert.Equal("carol Acme", users.Single().Username + " " + users[0].UserDetail.Company);
         }
 
+        //each filter's value that does not filter against those that do; the role filter for two auth users
+        [Theory]
+        [InlineData(1, 0, null, null, -1, null, 0, "admin,carol")]
+        [InlineData(1, 1, "", "", -1, "", 0, "bob")]
+        [InlineData(1, -1, "bob", "", -1, "", 0, "bob")]
+        [InlineData(1, -1, "", "carol@localhost", -1, "", 0, "carol")]
+        [InlineData(1, -1, "", "", 0, "", 0, "admin,bob")]
+        [InlineData(1, -1, "", "", 1, "", 0, "carol")]
+        [InlineData(1, -1, "", "", -1, "55", 0, "carol")]
+        [InlineData(1, -1, "", "", -1, "", 1, "admin,bob,carol")]
+        [InlineData(2, -1, "", "", -1, "", 1, "bob,carol")]
+        public void UserListFilters(int authUserID, int isDeleted, string username, string email, int isRequestAccessEmail, string search, int isFilterRoleAccess, string expected)
+        {
+            AddUsers();
+            Assert.Equal(expected, Names(new CSProject1047().UserGetByForeignKeyFilterv2(authUserID, isDeleted, username, email, isRequestAccessEmail,
+                search, isFilterRoleAccess, enColCUserItem1047.NONE, true, 0, 0)));
+        }
+
         [Fact]
         public void UserModificationKey()
         {
