@@ -23,10 +23,7 @@ namespace Base.Data.DataAccess
             get { return typeof(TEntity).Name.Substring(2); }
         }
 
-        private static PropertyInfo Key
-        {
-            get { return CEntityBase.KeyOf(typeof(TEntity)); }
-        }
+        private static readonly PropertyInfo Key = CEntityBase.KeyOf(typeof(TEntity));
 
         protected static T Run<T>(CConnectionTx cnnTx, Func<CConnectionTx, T> work)
         {
@@ -126,7 +123,7 @@ namespace Base.Data.DataAccess
                 int key = CLibraryUtils.ForceInt(Key.GetValue(item));
                 if (key == 0)
                     key = CLibraryUtils.ForceInt(Scalar(tx, "SELECT last_insert_rowid()"));
-                return Select(tx, Key.Name + " = @p0", default(TCol), true, 0, 0, key).First();
+                return GetByPrimaryKey(AuthUserID, key, tx);
             });
         }
 
@@ -145,9 +142,9 @@ namespace Base.Data.DataAccess
             });
         }
 
-        public TEntity GetByPrimaryKey(int AuthUserID, int ID)
+        public TEntity GetByPrimaryKey(int AuthUserID, int ID, CConnectionTx cnnTx = null)
         {
-            return Select(null, Key.Name + " = @p0", default(TCol), true, 0, 0, ID).FirstOrDefault();
+            return Select(cnnTx, Key.Name + " = @p0", default(TCol), true, 0, 0, ID).FirstOrDefault();
         }
 
         public TList GetAll(int AuthUserID)
