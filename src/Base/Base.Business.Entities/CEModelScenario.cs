@@ -22,7 +22,4 @@ namespace Base.Business.Entities
     public class CEModelScenarios : List<CEModelScenario> { }
 
     public enum enColModelScenario { NONE, ScenarioID, ShareTypeID, UserID, IsDefault, ModelID, Name }
-
-    [Serializable]
-    public class CEOfflineSyncToken : CEntityBase { }
 }

@@ -25,10 +25,6 @@ namespace Project1047.Business.Service
         //this function will be called after an object is retrieved from database, but before it's returned to controller
         public void PopulateGetByPrimaryKey(int AuthUserID, object AppSettings, object Item, bool DeepLoad)
         {
-            if (Item is CEOfflineSyncToken)
-            {
-                CEOfflineSyncToken offlineToken = (CEOfflineSyncToken)Item;
-            }
         }
         //this function will be called before an object is saved to database
         //put project specific overrides here
