@@ -118,7 +118,7 @@ namespace Project1047.Business.Service
                 {
                     for (int i = 0; i < updatedScenarios.Count; i++ )
                     {
-                        updatedScenarios[i] = (s.Save(AuthUserID, appSettings, updatedScenarios[i], "offline sync", cnnTx, deepSave));                        
+                        updatedScenarios[i] = s.Save(AuthUserID, appSettings, updatedScenarios[i], "offline sync", cnnTx, deepSave);
                     }
                 }
                 cnnTx.Commit();
