@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Project1047.Tests
 {
-    public class JobTests : Database
+    public class ServiceTests : Database
     {
         private static string Archives()
         {
